@@ -51,6 +51,13 @@ public class ClickManager : MonoBehaviour {
 		PlayerPrefs.SetString("FRM_HEYZAP","NO");
 		
 		gameScreenState= GameScreenState.MainMenuScreen;
+		
+		// The phone's activity, which GET asks for the user name.
+		if(Application.platform==RuntimePlatform.Android)
+		{
+			jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			plugin = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		}
 	}
 	
 	/// <summary>

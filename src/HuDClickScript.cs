@@ -43,8 +43,8 @@ public class HuDClickScript : MonoBehaviour {
 	}
 	
 	void Update(){
-		// Checked every frame. The tap-to-start panel is shown only while gameState is GameStart.
-		if (_mainScript.gameState==GameState.GameStart){
+		// Checked every frame. The tap-to-start panel is shown only while gameState is GameReady.
+		if (_mainScript.gameState==GameState.GameReady){
 			_tapToStartPanel.SetActiveRecursively(true);			
 		}else{
 			
