@@ -27,7 +27,6 @@ public class KeyBoardScript : MonoBehaviour
 			// tilt direction matches screen direction.
 			float h = -Input.acceleration.y * 2.0f;
 			transform.Translate(h * 30.0f * Time.fixedDeltaTime, 0, 0);
-			Camera.main.transform.position = new Vector3(transform.position.x, 1.5f, transform.position.z-10);
 			
 			// Inside the dead zone of ±0.1 the camera rotation is reset.
 			if(h >= -0.1f && h <= 0.1f)
@@ -45,6 +44,9 @@ public class KeyBoardScript : MonoBehaviour
 			{
 				transform.position = new Vector3(-26.0f, transform.position.y, transform.position.z);
 			}
+			
+			// The camera follows the clamped player.
+			Camera.main.transform.position = new Vector3(transform.position.x, 1.5f, transform.position.z-10);
 		}
 	}
 	
