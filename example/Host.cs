@@ -35,7 +35,7 @@ public static class Host
 		}
 	}
 
-	/// <summary>Loads the scene on an Android phone, runs its first frame and prints the screen.</summary>
+	/// <summary>Loads the scene on an Android phone and prints the screen.</summary>
 	public static void Start(string scene)
 	{
 		Engine.scenes["CubePart1"] = BuildMenu;
@@ -44,14 +44,13 @@ public static class Host
 		Application.quitting = false;
 		Input.acceleration = default;
 		Engine.LoadScene(scene);
-		Engine.Frame();
 		Print();
 	}
 
 	/// <summary>Runs one command and prints the screen; false once the game stops.</summary>
 	public static bool Run(string command)
 	{
-		var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
+		var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries).Concat(new[] { "", "" }).ToArray();
 		try
 		{
 			switch (words[0])
@@ -86,7 +85,7 @@ public static class Host
 					break;
 				case "touch":
 					var with = Live(words[2] == "" ? "Player" : words[2]).FirstOrDefault();
-					var other = Live(words[1]).Where(o => o != with).OrderBy(o => Distance(o, with)).FirstOrDefault();
+					var other = with == null ? null : Live(words[1]).Where(o => o != with).OrderBy(o => Distance(o, with)).FirstOrDefault();
 					if (with == null || other == null)
 					{
 						Console.WriteLine($"nothing tagged {words[1]} to touch");
@@ -208,7 +207,7 @@ public static class Host
 
 	static void BuildGame()
 	{
-		var manager = new GameObject("GameManager");
+		var manager = Obj("GameManager");
 		main = manager.AddComponent<MainScript>();
 		var score = manager.AddComponent<ScoreManager>();
 		var create = manager.AddComponent<CreateScript>();

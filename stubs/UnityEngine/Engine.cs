@@ -52,7 +52,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Every scene object goes, the builder runs, then the scripts wake.</summary>
+		/// <summary>Every scene object goes, the builder runs, then the scripts wake and start, as before the next frame.</summary>
 		public static void LoadScene(string name)
 		{
 			objects.Clear();
@@ -61,9 +61,17 @@ namespace UnityEngine
 			destroys.Clear();
 			scene = name;
 			scenes[name]();
-			foreach (var b in Behaviours())
+			var scripts = Behaviours();
+			SendAll(scripts, "Awake");
+			Start(scripts);
+		}
+
+		static void Start(List<MonoBehaviour> scripts)
+		{
+			foreach (var b in scripts.Where(b => !b.started))
 			{
-				Send(b, "Awake");
+				b.started = true;
+				Send(b, "Start");
 			}
 		}
 
@@ -90,16 +98,12 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Start where due, FixedUpdate, Update, invokes and coroutines, LateUpdate; then destroys and a scene load.</summary>
+		/// <summary>Start where not yet, FixedUpdate, Update, invokes and coroutines, LateUpdate; then destroys and a scene load.</summary>
 		public static void Frame()
 		{
 			frame++;
 			var scripts = Behaviours();
-			foreach (var b in scripts.Where(b => !b.started))
-			{
-				b.started = true;
-				Send(b, "Start");
-			}
+			Start(scripts);
 			SendAll(scripts, "FixedUpdate");
 			SendAll(scripts, "Update");
 			foreach (var c in invokes.Where(c => c.due <= frame).ToList())

@@ -65,12 +65,10 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-		/// <summary>This object and its children, with theirs.</summary>
-		public IEnumerable<GameObject> Tree() => Engine.objects.Where(o => o.transform.Under(transform)).ToList();
-
+		/// <summary>Sets this object and its children, with theirs.</summary>
 		public void SetActiveRecursively(bool state)
 		{
-			foreach (var o in Tree())
+			foreach (var o in Engine.objects.Where(o => o.transform.Under(transform)))
 			{
 				o.active = state;
 			}
