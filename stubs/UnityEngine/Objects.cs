@@ -23,10 +23,7 @@ namespace UnityEngine
 			}
 			copy.transform.position = position;
 			copy.transform.localRotation = rotation;
-			foreach (var b in copy.components.OfType<MonoBehaviour>())
-			{
-				Engine.Send(b, "Awake");
-			}
+			copy.SendMessage("Awake");
 			return copy;
 		}
 
