@@ -209,9 +209,9 @@ public class CreateScript : MonoBehaviour
 		// 0..90 gives the random batch, 91..95 the snake and 96..99 the curvy pattern, about 91, 5
 		// and 4 percent.
 		int _randNum = UnityEngine.Random.Range(0,100);
-		// lastIdx is never assigned, so it stays 0 and the special patterns are never blocked by
-		// this check.
-		GetPreviousIndex(_randNum, lastIdx);
+		// The swap keeps this draw in lastIdx and acts on the previous one, so a snake or curvy
+		// pattern comes only when this draw is 0..90 and never twice in a row.
+		GetPreviousIndex(ref _randNum, ref lastIdx);
 		if(_randNum <= 90)
 		{
 			CreateObstacles();
@@ -271,7 +271,7 @@ public class CreateScript : MonoBehaviour
 		}
 	}
 	
-	void GetPreviousIndex(int idx1, int idx2)
+	void GetPreviousIndex(ref int idx1, ref int idx2)
 	{
 		tempIdx =idx1;
 		idx1 = idx2;

@@ -26,7 +26,7 @@ public class KeyBoardScript : MonoBehaviour
 			// Tilting along the device y axis moves the player sideways; the sign is flipped so
 			// tilt direction matches screen direction.
 			float h = -Input.acceleration.y * 2.0f;
-			transform.Translate(h * 30.0f * Time.fixedDeltaTime, 0, 0);
+			transform.Translate(h * 30.0f * Time.deltaTime, 0, 0);
 			
 			// Inside the dead zone of ±0.1 the camera rotation is reset.
 			if(h >= -0.1f && h <= 0.1f)

@@ -11,11 +11,11 @@ public class GameTests : HostTest
 	static ScoreManager Scores => GameObject.Find("GameManager").GetComponent<ScoreManager>();
 	static string Today => DateTime.Now.ToString("dd/MM/yyyy");
 
-	/// <summary>A curvy pattern whose three bonuses are given by the seed; it is all laid 30 frames on.</summary>
+	/// <summary>A batch, then the curvy pattern drawn before it, whose three bonuses are given by the seed; all laid 30 frames on.</summary>
 	static void Curvy(int seed)
 	{
 		UnityEngine.Random.seed = seed;
-		Run("touch Indicate", "frames 30");
+		Run("touch Indicate", "touch Indicate", "frames 30");
 	}
 
 	static string NineObstacles() => Run(Enumerable.Repeat("touch Obstacle", 9).ToArray());
@@ -82,7 +82,7 @@ public class GameTests : HostTest
 		Start("cube35");
 		Run("tap");
 		Curvy(12);
-		Assert.Equal(2, Tagged("Indicate").Length);
+		Assert.Equal(3, Tagged("Indicate").Length);
 		Assert.Equal(21, Tagged("Coin").Length);
 	}
 
@@ -109,7 +109,7 @@ public class GameTests : HostTest
 		Curvy(12);
 		Assert.StartsWith("sound: coin\n", Run("touch Coin"));
 		Assert.Equal(20, Tagged("Coin").Length);
-		Assert.Contains("_scoreGmPaus \"32\" _coinGmPaus \"1\" _totalScoreGmPaus \"35\"", Run("click HUDGmPause"));
+		Assert.Contains("_scoreGmPaus \"33\" _coinGmPaus \"1\" _totalScoreGmPaus \"36\"", Run("click HUDGmPause"));
 	}
 
 	[Fact]
@@ -137,7 +137,7 @@ public class GameTests : HostTest
 	{
 		Start("cube35");
 		Run("tap");
-		Curvy(33);
+		Curvy(368);
 		var orb = Engine.objects.Single(o => o.name == "Orb");
 		Assert.False(orb.renderer.enabled);
 		Assert.StartsWith("sound: shield\n", Run("touch Invincible"));
@@ -195,7 +195,7 @@ public class GameTests : HostTest
 		Start("cube35");
 		Run("tap");
 		Curvy(12);
-		Run("touch Coin", "frames 168");
+		Run("touch Coin", "frames 167");
 		var screen = NineObstacles();
 		Assert.Contains("game GameOver", screen);
 		Assert.EndsWith("panel _gameOvDilPanel: [RestartBtnGmOver] [HomeBtnGmOver] [HighScoreBtnGmOver] [ShareBtnGmOver] "
