@@ -9,7 +9,7 @@ using UnityEngine;
 public class CreateScript : MonoBehaviour
 {
 	
-	private GameObject _gObj;
+	private GameObject _player;
 	private Vector3 randomPos;
 	public GameObject[] obstacles = new GameObject[4];
 	public GameObject _plane;
@@ -22,12 +22,12 @@ public class CreateScript : MonoBehaviour
 	
 	/// <summary>
 	/// createPlatform must run before Player is looked up only by order of calls; CreateObstacles
-	/// needs _gObj, so the Find has to come before it.
+	/// needs _player, so the Find has to come before it.
 	/// </summary>
 	void Start()
 	{
 		createPlatform();
-		_gObj = GameObject.Find("Player");
+		_player = GameObject.Find("Player");
 		CreateObstacles();
 		// The first two planes sit at z 30 and 130, so the next runtime plane starts 100 further
 		// on at 230.
@@ -60,7 +60,7 @@ public class CreateScript : MonoBehaviour
 			{
 				// Obstacles land between x -25 and 24 and from 50 to 139 units ahead of the player
 				// (70 plus -20..69), since the integer Random.Range excludes its upper bound.
-				randomPos = new Vector3(UnityEngine.Random.Range(-25, 25),-1,_gObj.transform.position.z + 70 + UnityEngine.Random.Range(-20,70));
+				randomPos = new Vector3(UnityEngine.Random.Range(-25, 25),-1,_player.transform.position.z + 70 + UnityEngine.Random.Range(-20,70));
 				Instantiate(obstacles[j], randomPos, Quaternion.identity);
 				// Only on the very last obstacle of the batch is a pickup considered, so at most
 				// one pickup comes per batch.
@@ -85,7 +85,7 @@ public class CreateScript : MonoBehaviour
 		}
 		
 	// The indicator at 80 ahead is what triggers the next pattern when the player reaches it.
-	CreateIndicatorObject(new Vector3(0 ,-1, _gObj.transform.position.z + 80));
+	CreateIndicatorObject(new Vector3(0 ,-1, _player.transform.position.z + 80));
 	}
 	
 	private void CreateRhombus()
@@ -99,18 +99,18 @@ public class CreateScript : MonoBehaviour
 				{
 					// Even rows mirror each other around x 0 to 3, stepping 3 units out and 3
 					// units forward per column to form one half of a diamond.
-					Instantiate(obstacles[3], new Vector3(-j * 3 ,-1, _gObj.transform.position.z + 60 + 9 * i +  3 * j), Quaternion.identity);
-					Instantiate(obstacles[3], new Vector3(j*3 + 3,-1, _gObj.transform.position.z + 60 + 9 * i + 3 * j), Quaternion.identity);
+					Instantiate(obstacles[3], new Vector3(-j * 3 ,-1, _player.transform.position.z + 60 + 9 * i +  3 * j), Quaternion.identity);
+					Instantiate(obstacles[3], new Vector3(j*3 + 3,-1, _player.transform.position.z + 60 + 9 * i + 3 * j), Quaternion.identity);
 				}
 				else
 				{
-					Instantiate(obstacles[3],new Vector3(3 * j - 15,-1, _gObj.transform.position.z + 60 + 15 * i + 3 * j), Quaternion.identity);
-					Instantiate(obstacles[3], new Vector3(-j * 3 + 18,-1, _gObj.transform.position.z + 60 + 15 * i + 3 * j), Quaternion.identity);
+					Instantiate(obstacles[3],new Vector3(3 * j - 15,-1, _player.transform.position.z + 60 + 15 * i + 3 * j), Quaternion.identity);
+					Instantiate(obstacles[3], new Vector3(-j * 3 + 18,-1, _player.transform.position.z + 60 + 15 * i + 3 * j), Quaternion.identity);
 				}
 			}
 		}
 		
-	CreateIndicatorObject(new Vector3(0 ,-1, _gObj.transform.position.z + 55 + 30));
+	CreateIndicatorObject(new Vector3(0 ,-1, _player.transform.position.z + 55 + 30));
 	}
 	
 	public IEnumerator CreatePatternCurvyTwo()
@@ -122,31 +122,31 @@ public class CreateScript : MonoBehaviour
 				
 				if(i % 2 == 0)
 				{
-					Instantiate(obstacles[0], new Vector3(-23.6f + j* 3.6f ,-1, _gObj.transform.position.z + 90 + 15 * i * 2 + j *6 -20), Quaternion.identity);
-					Instantiate(obstacles[0], new Vector3(23.6f - j* 3.6f ,-1, _gObj.transform.position.z + 90 + 15 * i * 2 + j *6 -20), Quaternion.identity);
+					Instantiate(obstacles[0], new Vector3(-23.6f + j* 3.6f ,-1, _player.transform.position.z + 90 + 15 * i * 2 + j *6 -20), Quaternion.identity);
+					Instantiate(obstacles[0], new Vector3(23.6f - j* 3.6f ,-1, _player.transform.position.z + 90 + 15 * i * 2 + j *6 -20), Quaternion.identity);
 
 					// With j below 5, only j equal to 4 passes this test.
 					if(j < 8 && j > 3)
 					{
-						Instantiate(obstacles[0], new Vector3(-10 + j * 3.6f ,-1, _gObj.transform.position.z + 75 + 15 * i * 2 + j *6 -20), Quaternion.identity);
-						Instantiate(obstacles[0], new Vector3(10 - j * 3.6f ,-1, _gObj.transform.position.z + 75 + 15 * i * 2 + j *6 -20), Quaternion.identity);
+						Instantiate(obstacles[0], new Vector3(-10 + j * 3.6f ,-1, _player.transform.position.z + 75 + 15 * i * 2 + j *6 -20), Quaternion.identity);
+						Instantiate(obstacles[0], new Vector3(10 - j * 3.6f ,-1, _player.transform.position.z + 75 + 15 * i * 2 + j *6 -20), Quaternion.identity);
 					}
 					
 					if(j > 0 && j % 3 == 0)
 					{
-						GenerateAnyBonusObject(new Vector3(0 ,-1, _gObj.transform.position.z + 90 + 15 * i * 2 + j *6 -20));
+						GenerateAnyBonusObject(new Vector3(0 ,-1, _player.transform.position.z + 90 + 15 * i * 2 + j *6 -20));
 					}
 				}
 				else
 				{
-					Instantiate(obstacles[0], new Vector3(-6.8f -j* 3.6f ,-1, _gObj.transform.position.z + 90 + 15 * i * 2 +j* 6 -20), Quaternion.identity);
-					Instantiate(obstacles[0], new Vector3(6.8f + j *3.6f ,-1, _gObj.transform.position.z + 90 + 15 * i * 2 + j * 6-20), Quaternion.identity);
+					Instantiate(obstacles[0], new Vector3(-6.8f -j* 3.6f ,-1, _player.transform.position.z + 90 + 15 * i * 2 +j* 6 -20), Quaternion.identity);
+					Instantiate(obstacles[0], new Vector3(6.8f + j *3.6f ,-1, _player.transform.position.z + 90 + 15 * i * 2 + j * 6-20), Quaternion.identity);
 
 					// j never exceeds 4 here, so this block is never entered.
 					if(j < 14 && j > 8)
 					{
-						Instantiate(obstacles[0], new Vector3(-9.6f+ j * 3.6f ,-1, _gObj.transform.position.z + 105 + 15 * i * 2 + j * 6 -20), Quaternion.identity);
-						Instantiate(obstacles[0], new Vector3(9.6f -j * 3.6f ,-1, _gObj.transform.position.z + 105 + 15 * i * 2 + j * 6 -20), Quaternion.identity);
+						Instantiate(obstacles[0], new Vector3(-9.6f+ j * 3.6f ,-1, _player.transform.position.z + 105 + 15 * i * 2 + j * 6 -20), Quaternion.identity);
+						Instantiate(obstacles[0], new Vector3(9.6f -j * 3.6f ,-1, _player.transform.position.z + 105 + 15 * i * 2 + j * 6 -20), Quaternion.identity);
 					}
 				}
 				
@@ -158,7 +158,7 @@ public class CreateScript : MonoBehaviour
 		
 	// The player's z is read after the coroutine finishes, so this indicator is placed relative to
 	// where the player is then, not at pattern start.
-	CreateIndicatorObject(new Vector3(0, -1, _gObj.transform.position.z + 90 + 160 - 50));
+	CreateIndicatorObject(new Vector3(0, -1, _player.transform.position.z + 90 + 160 - 50));
 		
 	}
 	
@@ -171,8 +171,8 @@ public class CreateScript : MonoBehaviour
 			offset += 3.5f;
 			// PingPong over 30 swings the pair between x -25..5 and -3..27, keeping a 22-unit gap
 			// that snakes sideways.
-			Instantiate(obstacles[0], new Vector3(-25 + Mathf.PingPong(offset, 30) ,-1, _gObj.transform.position.z + 70 + 10 * j -10), Quaternion.identity);
-			Instantiate(obstacles[0], new Vector3(-3 + Mathf.PingPong(offset, 30) ,-1, _gObj.transform.position.z + 70 + 10 * j -10), Quaternion.identity);
+			Instantiate(obstacles[0], new Vector3(-25 + Mathf.PingPong(offset, 30) ,-1, _player.transform.position.z + 70 + 10 * j -10), Quaternion.identity);
+			Instantiate(obstacles[0], new Vector3(-3 + Mathf.PingPong(offset, 30) ,-1, _player.transform.position.z + 70 + 10 * j -10), Quaternion.identity);
 			
 
 			// j stays below 25, so j % 30 == 0 with j above 0 never holds and no pickups spawn
@@ -180,18 +180,18 @@ public class CreateScript : MonoBehaviour
 			if(j % 30 == 0 && j > 0)
 			{
 				int _randNum = UnityEngine.Random.Range(0,2);
-				GenerateCoins(new Vector3(-12 ,-1, _gObj.transform.position.z + 80 + 14 * 10 -10));
-				GenerateCoins(new Vector3(9 ,-1, _gObj.transform.position.z + 80 + 20 * 10 ));
-				GenerateCoins(new Vector3(-3 ,-1, _gObj.transform.position.z + 85 -10));
+				GenerateCoins(new Vector3(-12 ,-1, _player.transform.position.z + 80 + 14 * 10 -10));
+				GenerateCoins(new Vector3(9 ,-1, _player.transform.position.z + 80 + 20 * 10 ));
+				GenerateCoins(new Vector3(-3 ,-1, _player.transform.position.z + 85 -10));
 				
 				if(_randNum == 0 && this.gameObject.GetComponent<ScoreManager>().distance > 9000 && this.gameObject.GetComponent<MainScript>().playerState == PlayerState.Ordinary)
 				{
-					GenerateInvinciblePrefab(new Vector3(15 ,-1, _gObj.transform.position.z + 75 + j*10*0.45f -10));
+					GenerateInvinciblePrefab(new Vector3(15 ,-1, _player.transform.position.z + 75 + j*10*0.45f -10));
 				}
 				
 				else if(_randNum == 1 && this.gameObject.GetComponent<ScoreManager>().returnhealth() < 50)
 				{
-					GenerateMedikit(new Vector3(15 ,-1, _gObj.transform.position.z + 75 + j*10*0.45f -10));
+					GenerateMedikit(new Vector3(15 ,-1, _player.transform.position.z + 75 + j*10*0.45f -10));
 				}
 
 
@@ -201,7 +201,7 @@ public class CreateScript : MonoBehaviour
 			yield return new WaitForSeconds(0.01f);
 		}
 		
-		CreateIndicatorObject(new Vector3(0 ,-1, _gObj.transform.position.z + 70 + 275 -30));
+		CreateIndicatorObject(new Vector3(0 ,-1, _player.transform.position.z + 70 + 275 -30));
 	}
 	
 	public void GenerateAnyRandomPattern()
