@@ -168,20 +168,20 @@ public class HuDClickScript : MonoBehaviour {
 		_coin.text =values.ToString();
 	}
 	
-	public void ShowRecordsGmOverDilog (int values1,int values2)
+	public void ShowRecordsGmOverDilog (int score,int coins)
 	{	
-		Debug.Log ("call ShowRecordsGmOver"+values1);		
-		_scoreGmOv.text = values1.ToString();
-		_coinGmOv.text = values2.ToString();
+		Debug.Log ("call ShowRecordsGmOver"+score);		
+		_scoreGmOv.text = score.ToString();
+		_coinGmOv.text = coins.ToString();
 		// Same formula as the SetTopScores calls; change them together.
-		_totalScoreGmOv.text = (values1 + (3*values2)).ToString();
+		_totalScoreGmOv.text = (score + (3*coins)).ToString();
 	}
 	
-	public void ShowRecordsGmPauseDilog (int values1,int values2)
+	public void ShowRecordsGmPauseDilog (int score,int coins)
 	{	
-		_scoreGmPaus.text = values1.ToString();
-		_coinGmPaus.text = values2.ToString();
-		_totalScoreGmPaus.text = (values1 + (3*values2)).ToString();
+		_scoreGmPaus.text = score.ToString();
+		_coinGmPaus.text = coins.ToString();
+		_totalScoreGmPaus.text = (score + (3*coins)).ToString();
 	}
 	
 	public string GetToDaysDate()
