@@ -71,8 +71,7 @@ public class ClickManager : MonoBehaviour {
 		PlayerPrefs.SetString("PLAYER_NAME",valueget);	
 	}
 	public int GET(){	
-		int userNameFrGloScore=plugin.Call<int>("getUserNameFrGloScore");		
-		return userNameFrGloScore;	
+		return plugin.Call<int>("getUserNameFrGloScore");	
 	}
 	void Update()
 	{	
@@ -215,9 +214,9 @@ public class ClickManager : MonoBehaviour {
 	
 	public void ShowRecords()
 	{	
-		_one.text=("   \t                                     \t                     1.                       "+highscoresDate[0]+"                    "+highscores[0]).ToString();
-		_two.text=("   \t                                     \t                     2.                       "+highscoresDate[1]+"                    "+highscores[1]).ToString();
-		_three.text=("   \t                                     \t                     3.                       "+highscoresDate[2]+"                    "+highscores[2]).ToString();
+		_one.text="   \t                                     \t                     1.                       "+highscoresDate[0]+"                    "+highscores[0];
+		_two.text="   \t                                     \t                     2.                       "+highscoresDate[1]+"                    "+highscores[1];
+		_three.text="   \t                                     \t                     3.                       "+highscoresDate[2]+"                    "+highscores[2];
 	}
 	
 	/// load the local score

@@ -193,8 +193,8 @@ public class HuDClickScript : MonoBehaviour {
 	public void ShowRecords()
 	{	
 		// Reads ScoreManager's static tables, not ClickManager's.
-		_one.text=("   \t                                     \t                     1.                       "+ScoreManager.highscoresDate[0]+"                    "+ScoreManager.highscores[0]).ToString();
-		_two.text=("   \t                                     \t                     2.                       "+ScoreManager.highscoresDate[1]+"                    "+ScoreManager.highscores[1]).ToString();
-		_three.text=("   \t                                     \t                     3.                       "+ScoreManager.highscoresDate[2]+"                    "+ScoreManager.highscores[2]).ToString();
+		_one.text="   \t                                     \t                     1.                       "+ScoreManager.highscoresDate[0]+"                    "+ScoreManager.highscores[0];
+		_two.text="   \t                                     \t                     2.                       "+ScoreManager.highscoresDate[1]+"                    "+ScoreManager.highscores[1];
+		_three.text="   \t                                     \t                     3.                       "+ScoreManager.highscoresDate[2]+"                    "+ScoreManager.highscores[2];
 	}
 }
